@@ -87,14 +87,15 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
 
         protected override bool UpdateInnerValue(object newVal)
         {
-            // On null the field is read back from the buffer before the base call, which then also
-            // returns false.
+            // On null the base reloads the whole number and returns false; the field is then read
+            // back from the buffer over it, so the field is what stays.
+            bool updated = base.UpdateInnerValue(newVal);
             if (null == newVal)
             {
                 InitializeInnerValue();
             }
 
-            return base.UpdateInnerValue(newVal);
+            return updated;
         }
 
         /// <summary>
