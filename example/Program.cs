@@ -23,7 +23,7 @@ namespace TELVEVIO.CCW.MSP.Example
     {
         private static int Main(string[] args)
         {
-            if (args.Length < 3)
+            if (args.Length < 3 || !args.Take(3).All(File.Exists))
             {
                 Console.WriteLine("usage: dotnet run --project example -- DEFINITION BUFFER STRINGS [NAME=VALUE ...]");
                 return 1;
