@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using TELVEVIO.CCW.MSP.ConfigDataDef;
 using TELVEVIO.CCW.MSP.Validation.Base;
+using TELVEVIO.CCW.MSP.XamlConfig.Base;
 using Xunit;
 
 namespace TELVEVIO.CCW.MSP.XamlConfig.Tests
@@ -62,7 +63,10 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.Tests
             string file = TestHost.WriteDefinition(SoundMembers, Enums);
             TestHost.Logger logger = new TestHost.Logger();
 
-            Assert.Empty(TestHost.GetLoader(file).Load(file).Validate(logger, file));
+            IConfigDataStrucValidator definition = TestHost.GetLoader(file).Load(file);
+
+            Assert.Empty(definition.Validate(logger, file));
+            Assert.Empty(definition.Validate(logger, file));
             Assert.Empty(logger.Errors);
         }
 
@@ -79,6 +83,10 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.Tests
         [InlineData("<Member Name=\"Bad\" DataType=\"BIT\" BitNumber=\"1\" />", 1, "needs a Target")]
         [InlineData("<Member Name=\"Bad\" DataType=\"DINT\" Target=\"Byte\" />", 1, "only a BIT or BITFIELD member may have a Target")]
         [InlineData("<Member Name=\"Bad\" DataType=\"BIT\" Target=\"Nothing\" BitNumber=\"1\" />", 1, "The Target 'Nothing' of member 'Bad'")]
+        [InlineData("<Member Name=\"Bad\" DataType=\"BIT\" Target=\"Bit\" BitNumber=\"1\" /><Member Name=\"Bit\" DataType=\"BIT\" Target=\"Byte\" BitNumber=\"0\" />", 1, "The Target 'Bit' of member 'Bad' in file")]
+        [InlineData("<Member Name=\"Bad\" DataType=\"BITFIELD\" Target=\"Bit\" LowBit=\"0\" HiBit=\"1\" /><Member Name=\"Bit\" DataType=\"BITFIELD\" Target=\"Byte\" LowBit=\"0\" HiBit=\"1\" />", 1, "is a BIT or BITFIELD member")]
+        // Name: one member each
+        [InlineData("<Member Name=\"Bad\" DataType=\"INT\" /><Member Name=\"Bad\" DataType=\"BYTE\" />", 1, "The name 'Bad' in file")]
         // Enum: must name a defined enum
         [InlineData("<Member Name=\"Bad\" DataType=\"UINT\" Enum=\"NoEnum\" />", 1, "The Enum 'NoEnum' of member 'Bad'")]
         // bits: must fit the target's width, HiBit not below LowBit

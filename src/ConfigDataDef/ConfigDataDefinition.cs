@@ -243,6 +243,8 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
             Logger = logger;
             Issues = new List<ValidationIssue>();
             FilePath = file;
+            ConfigDataNameDataTypeDic.Clear();
+            ConfigDataEnumIDList.Clear();
             if (Enums != null) {
                 foreach (ConfigDataDefinitionEnum o in Enums) {
                     ConfigDataEnumIDList.Add(o.ID);
@@ -252,7 +254,13 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
             if (Members != null) {
                 //Member格式初步解析和验证
                 foreach (Member p in Members) {
-                    ConfigDataNameDataTypeDic.Add(p.Name, p.DataType);
+                    if (!ConfigDataNameDataTypeDic.TryAdd(p.Name, p.DataType)) {
+                        string desc = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_NameDuplicated_Error,
+                            p.Name, FilePath);
+                        string solution = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_NameDuplicated_Solution,
+                            p.Name);
+                        AddValidationIssue(desc, solution);
+                    }
                 }
 
                 foreach (Member q in Members) {
@@ -399,8 +407,22 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
                                 mem.Target);
                         AddValidationIssue(desc, solution);
                     }
+                    else if (IsBitMember(mem.Target)) {
+                        string desc = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_TargetMemIsBit_Error,
+                            mem.Target, mem.Name, FilePath);
+                        string solution = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_TargetMemIsBit_Solution,
+                            mem.Name);
+                        AddValidationIssue(desc, solution);
+                    }
                 }
             }
+        }
+
+        //A BIT or BITFIELD member holds no bits of its own, so no Target may name one
+        private bool IsBitMember(string name) {
+            MemberDataType type;
+            return ConfigDataNameDataTypeDic.TryGetValue(name, out type) &&
+                (type == MemberDataType.BIT || type == MemberDataType.BITFIELD);
         }
 
         //Member的Enum定义要存在
@@ -431,7 +453,7 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
         }
 
         private void BitMemValueValidate(Member mem) {
-            if (mem.Target != null && ConfigDataNameDataTypeDic.ContainsKey(mem.Target)) {
+            if (mem.Target != null && ConfigDataNameDataTypeDic.ContainsKey(mem.Target) && !IsBitMember(mem.Target)) {
                 MemberDataType type;
                 this.ConfigDataNameDataTypeDic.TryGetValue(mem.Target, out type);
                 int maxBitNumberValue = GetMaxBitNumberValue(type);
@@ -450,7 +472,7 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
 
         private void BitFieldMemValueValidate(Member mem) {
             if (mem.Target != null && mem.HiBitSpecified && mem.LowBitSpecified &&
-                ConfigDataNameDataTypeDic.ContainsKey(mem.Target)) {
+                ConfigDataNameDataTypeDic.ContainsKey(mem.Target) && !IsBitMember(mem.Target)) {
                 MemberDataType type;
                 ConfigDataNameDataTypeDic.TryGetValue(mem.Target, out type);
                 int maxBitNumberValue = GetMaxBitNumberValue(type);
