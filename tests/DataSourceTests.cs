@@ -139,6 +139,12 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.Tests
             Assert.Equal((byte)3, dataSources["Level"].Value);
             Assert.Equal(0x31, accessor.Buffer[1]);
             Assert.Equal(1, dirtyCount);
+
+            // 17 is wider than bits 4 to 6: the bits shifted out of the byte are dropped, 1 stays
+            dataSources["Level"].Value = 17;
+
+            Assert.Equal((byte)1, dataSources["Level"].Value);
+            Assert.Equal(0x11, accessor.Buffer[1]);
         }
 
         [Fact]

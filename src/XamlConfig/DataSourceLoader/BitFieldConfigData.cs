@@ -72,14 +72,17 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
 
         public override void UpdateValue(bool notifyOnly)
         {
-            // Only the bytes from LowBit's byte through HiBit's byte are rewritten; the field
-            // value is shifted up by LowBit so it lines up with the mask.
-            byte[] mask = ConfigDataUtility.CreateMask(typeof(T), LowBit, HiBit);
-            byte[] bytes = ConfigDataUtility.ConvertToByteArray<T>(ConfigDataUtility.LeftShift<T>(NumberValue, this.LowBit));
-            for (int i = (int)LowBit / DigitsOfByte; i <= (int)HiBit / DigitsOfByte; ++i)
+            if (!notifyOnly)
             {
-                ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] & (~mask[i]));
-                ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] | (bytes[i] & mask[i]));
+                // Only the bytes from LowBit's byte through HiBit's byte are rewritten; the field
+                // value is shifted up by LowBit so it lines up with the mask.
+                byte[] mask = ConfigDataUtility.CreateMask(typeof(T), LowBit, HiBit);
+                byte[] bytes = ConfigDataUtility.ConvertToByteArray<T>(ConfigDataUtility.LeftShift<T>(NumberValue, this.LowBit));
+                for (int i = (int)LowBit / DigitsOfByte; i <= (int)HiBit / DigitsOfByte; ++i)
+                {
+                    ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] & (~mask[i]));
+                    ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] | (bytes[i] & mask[i]));
+                }
             }
 
             base.UpdateValue(true);

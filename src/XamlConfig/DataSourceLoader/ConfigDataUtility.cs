@@ -486,16 +486,16 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             switch (Type.GetTypeCode(typeof(T)))
             {
                 case TypeCode.SByte:
-                    // The shift happens in int (or long for the 64-bit types), and converting back
-                    // to T is checked. For example, byte 0x80 << 1 gives 256, and ConvertTo<byte>
-                    // then throws OverflowException instead of truncating.
-                    return ConvertTo<T>(ConvertTo<sbyte>(value) << shift);
+                    // The shift happens in int (or long for the 64-bit types). The 8- and 16-bit
+                    // results are cast back to their own width first, so the bits shifted out are
+                    // dropped as they are for the wider types. For example, byte 0x80 << 1 gives 0.
+                    return ConvertTo<T>((sbyte)(ConvertTo<sbyte>(value) << shift));
                 case TypeCode.Byte:
-                    return ConvertTo<T>(ConvertTo<byte>(value) << shift);
+                    return ConvertTo<T>((byte)(ConvertTo<byte>(value) << shift));
                 case TypeCode.Int16:
-                    return ConvertTo<T>(ConvertTo<Int16>(value) << shift);
+                    return ConvertTo<T>((Int16)(ConvertTo<Int16>(value) << shift));
                 case TypeCode.UInt16:
-                    return ConvertTo<T>(ConvertTo<UInt16>(value) << shift);
+                    return ConvertTo<T>((UInt16)(ConvertTo<UInt16>(value) << shift));
                 case TypeCode.Int32:
                     return ConvertTo<T>(ConvertTo<Int32>(value) << shift);
                 case TypeCode.UInt32:
@@ -624,7 +624,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             if (ci == null)
             {
                 // The culture only matters when value is a string, for example "1,5" versus "1.5".
-                ci = CultureInfo.CurrentUICulture; // default culture is current culture in UI thread
+                ci = CultureInfo.CurrentCulture; // default culture is the current formatting culture
             }
             // This overload delegates with a shift of 0.
             return ConvertToByteArray<T>(value, 0, ci);
@@ -642,7 +642,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
         {
             if (ci == null)
             {
-                ci = CultureInfo.CurrentUICulture; // default culture is current culture in UI thread
+                ci = CultureInfo.CurrentCulture; // default culture is the current formatting culture
             }
             byte[] result = null;
             switch (Type.GetTypeCode(typeof(T)))
@@ -704,7 +704,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
         {
             if (ci == null)
             {
-                ci = CultureInfo.CurrentUICulture; // default culture is current culture in UI thread
+                ci = CultureInfo.CurrentCulture; // default culture is the current formatting culture
             }
 
             // Convert.ChangeType throws OverflowException for out-of-range numbers,
