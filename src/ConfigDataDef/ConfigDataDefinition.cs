@@ -246,25 +246,25 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
             ConfigDataNameDataTypeDic.Clear();
             ConfigDataEnumIDList.Clear();
             if (Enums != null) {
-                foreach (ConfigDataDefinitionEnum o in Enums) {
-                    ConfigDataEnumIDList.Add(o.ID);
+                foreach (ConfigDataDefinitionEnum configEnum in Enums) {
+                    ConfigDataEnumIDList.Add(configEnum.ID);
                 }
             }
 
             if (Members != null) {
                 //Member格式初步解析和验证
-                foreach (Member p in Members) {
-                    if (!ConfigDataNameDataTypeDic.TryAdd(p.Name, p.DataType)) {
+                foreach (Member member in Members) {
+                    if (!ConfigDataNameDataTypeDic.TryAdd(member.Name, member.DataType)) {
                         string desc = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_NameDuplicated_Error,
-                            p.Name, FilePath);
+                            member.Name, FilePath);
                         string solution = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_NameDuplicated_Solution,
-                            p.Name);
+                            member.Name);
                         AddValidationIssue(desc, solution);
                     }
                 }
 
-                foreach (Member q in Members) {
-                    MemberValidate(q);
+                foreach (Member member in Members) {
+                    MemberValidate(member);
                 }
             }
 
@@ -499,7 +499,6 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
                 }
 
                 if (mem.HiBit < mem.LowBit) {
-                    string dataTypeName = Enum.GetName(typeof(MemberDataType), mem.DataType);
                     string desc = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_HiBitSmallerThanLowBit_Error,
                         mem.Name, FilePath);
                     string solution =
@@ -511,8 +510,8 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
         }
 
         private void MinMaxElementValueValidate(Member mem) {
-            decimal maxValue = new decimal(-1, -1, -1, false, 0);
-            decimal minValue = new decimal(-1, -1, -1, true, 0);
+            decimal maxValue = decimal.MaxValue;
+            decimal minValue = decimal.MinValue;
             try {
                 maxValue = (decimal) ConfigDataUtility.GetMaxValue(GetValueType(mem.DataType));
                 minValue = (decimal) ConfigDataUtility.GetMinValue(GetValueType(mem.DataType));
@@ -540,7 +539,6 @@ namespace TELVEVIO.CCW.MSP.ConfigDataDef {
             }
 
             if (mem.MaxSpecified && mem.MinSpecified && mem.Min > mem.Max) {
-                string dataTypeName = Enum.GetName(typeof(MemberDataType), mem.DataType);
                 string desc = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_MinGreaterMax_Error,
                     mem.Name, FilePath);
                 string solution = string.Format(DataSourceLoaderResource.ConfigDataStrucRule_MinGreaterMax_Solution,
