@@ -30,39 +30,39 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             double result = 0;
             switch (Type.GetTypeCode(type)) {
                 case TypeCode.SByte:
-                    result = (double)SByte.MaxValue;
+                    result = SByte.MaxValue;
                     break;
                 case TypeCode.Byte:
-                    result = (double)Byte.MaxValue;
+                    result = Byte.MaxValue;
                     break;
                 case TypeCode.Int16:
-                    result = (double)Int16.MaxValue;
+                    result = Int16.MaxValue;
                     break;
                 case TypeCode.UInt16:
-                    result = (double)UInt16.MaxValue;
+                    result = UInt16.MaxValue;
                     break;
                 case TypeCode.Int32:
-                    result = (double)Int32.MaxValue;
+                    result = Int32.MaxValue;
                     break;
                 case TypeCode.UInt32:
-                    result = (double)UInt32.MaxValue;
+                    result = UInt32.MaxValue;
                     break;
                 case TypeCode.Int64:
                     // Int64.MaxValue likewise rounds up to 2^63 as a double.
-                    result = (double)Int64.MaxValue;
+                    result = Int64.MaxValue;
                     break;
                 case TypeCode.UInt64:
                     // UInt64.MaxValue cannot be held exactly in a double and becomes 2^64 after
-                    // the cast, one more than the real maximum.
-                    result = (double)UInt64.MaxValue;
+                    // the conversion, one more than the real maximum.
+                    result = UInt64.MaxValue;
                     break;
                 case TypeCode.Single:
-                    result = (double)Single.MaxValue;
+                    result = Single.MaxValue;
                     break;
                 case TypeCode.Double:
                     // Double.MaxValue is returned unchanged, so a range check on a double member
                     // never rejects a finite value.
-                    result = (double)Double.MaxValue;
+                    result = Double.MaxValue;
                     break;
             }
 
@@ -195,33 +195,32 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             double result = 0;
             switch (Type.GetTypeCode(type)) {
                 case TypeCode.SByte:
-                    // The implicit widening from sbyte gives -128 exactly, the same as an explicit
-                    // cast would.
+                    // The implicit widening from sbyte gives -128 exactly.
                     result = SByte.MinValue;
                     break;
                 case TypeCode.Byte:
-                    result = (double)Byte.MinValue;
+                    result = Byte.MinValue;
                     break;
                 case TypeCode.Int16:
-                    result = (double)Int16.MinValue;
+                    result = Int16.MinValue;
                     break;
                 case TypeCode.UInt16:
-                    result = (double)UInt16.MinValue;
+                    result = UInt16.MinValue;
                     break;
                 case TypeCode.Int32:
-                    result = (double)Int32.MinValue;
+                    result = Int32.MinValue;
                     break;
                 case TypeCode.UInt32:
-                    result = (double)UInt32.MinValue;
+                    result = UInt32.MinValue;
                     break;
                 case TypeCode.Int64:
-                    result = (double)Int64.MinValue;
+                    result = Int64.MinValue;
                     break;
                 case TypeCode.UInt64:
-                    result = (double)UInt64.MinValue;
+                    result = UInt64.MinValue;
                     break;
                 case TypeCode.Single:
-                    result = (double)Single.MinValue;
+                    result = Single.MinValue;
                     break;
                 case TypeCode.Double:
                     // Double.MinValue is the most negative finite double, such as -1.797e308.
