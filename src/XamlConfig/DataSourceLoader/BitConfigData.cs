@@ -243,7 +243,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
 		private void InitializeInnerValue()
 		{
             int allBitLength = ConfigDataUtility.GetSize(typeof(T)) * DigitsOfByte;
-            int value = (int)(ByteOffset + (uint)(BitNumber) / DigitsOfByte);
+            int byteIndex = (int)(ByteOffset + BitNumber / DigitsOfByte);
 
             // A bit number past the width of T is rejected. Example: a 2-byte T allows bits 0
             // through 15.
@@ -253,17 +253,17 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
                     string.Format(TELVEVIO.CCW.MSP.Globalization.ModuleMSPRes.XamlDataSourceBitNumOutRangeMessage, allBitLength));
             }
 
-            if (null == ConfigBuff || ConfigBuff.Length < (value + 1))
+            if (null == ConfigBuff || ConfigBuff.Length < (byteIndex + 1))
             {
             	throw new Exception.XamlConfigDataStructException(string.Format(
 					TELVEVIO.CCW.MSP.Globalization.ModuleMSPRes.XamlDataSourceConfigBufSmallMessage,
-                    (null == ConfigBuff)? 0 : ConfigBuff.Length, value + 1));
+                    (null == ConfigBuff)? 0 : ConfigBuff.Length, byteIndex + 1));
             }
 
             int bitIndex = BitNumber % DigitsOfByte;
             // The bit is read straight from its byte, shifted down by its position within that
             // byte.
-            InnerValue = ((ConfigBuff[value] >> bitIndex) & 1) == 1;
+            InnerValue = ((ConfigBuff[byteIndex] >> bitIndex) & 1) == 1;
 		}
 	}
 }

@@ -78,7 +78,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
                 // value is shifted up by LowBit so it lines up with the mask.
                 byte[] mask = ConfigDataUtility.CreateMask(typeof(T), LowBit, HiBit);
                 byte[] bytes = ConfigDataUtility.ConvertToByteArray<T>(ConfigDataUtility.LeftShift<T>(NumberValue, this.LowBit));
-                for (int i = (int)LowBit / DigitsOfByte; i <= (int)HiBit / DigitsOfByte; ++i)
+                for (int i = LowBit / DigitsOfByte; i <= HiBit / DigitsOfByte; ++i)
                 {
                     ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] & (~mask[i]));
                     ConfigBuff[ByteOffset + i] = (byte)(ConfigBuff[ByteOffset + i] | (bytes[i] & mask[i]));
@@ -121,15 +121,15 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             }
 
 			// The masking works on a copy, so loading the field never changes the shared buffer.
-			byte[] configBuff = new byte[0];
-            Array.Resize<byte>(ref configBuff, ConfigBuff.Length);
-			Array.Copy(ConfigBuff, configBuff, ConfigBuff.Length);
+			byte[] maskedBuff = new byte[0];
+            Array.Resize<byte>(ref maskedBuff, ConfigBuff.Length);
+			Array.Copy(ConfigBuff, maskedBuff, ConfigBuff.Length);
 			for (int i = 0; i < ConfigDataUtility.GetSize(typeof(T)); ++i)
 			{
-                configBuff[ByteOffset + i] = (byte)(configBuff[ByteOffset + i] & this.Mask[i]);
+                maskedBuff[ByteOffset + i] = (byte)(maskedBuff[ByteOffset + i] & this.Mask[i]);
 			}
 
-            T value = ConfigDataUtility.ConvertFromByteArray<T>(configBuff, (int)(ByteOffset), 0);
+            T value = ConfigDataUtility.ConvertFromByteArray<T>(maskedBuff, (int)(ByteOffset), 0);
 
             // Masked bits are shifted down by LowBit so the value starts at zero. Example: bits 4
             // to 6 holding 0x50 give 5.

@@ -305,11 +305,11 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
 					(null == ConfigBuff) ? 0 : ConfigBuff.Length, ByteOffset + ConfigDataUtility.GetSize(typeof(T))));
 			}
 
-			T buff = default(T);
+			T value = default(T);
 			try
 			{
 				//Get the value from the byte array
-				buff = ConfigDataUtility.ConvertFromByteArray<T>(ConfigBuff, (int)(ByteOffset), 0);
+				value = ConfigDataUtility.ConvertFromByteArray<T>(ConfigBuff, (int)(ByteOffset), 0);
 			}
 			catch (System.Exception ex)
 			{
@@ -317,7 +317,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
 			        TELVEVIO.CCW.MSP.Globalization.ModuleMSPRes.XamlDataSourceDefConfigErrorMessage, ByteOffset), ex);
 			}
 
-			NumberValue = buff;
+			NumberValue = value;
 		}
 	}
 }
