@@ -105,25 +105,25 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
                 throw new ArgumentException("strId  is null or empty!");
             }
 
-            var localDisaply = new Dictionary<int, string>();
+            var localizedDisplays = new Dictionary<int, string>();
 
-            foreach (var supportedString in resMgr.SupportedLCIDs)
+            foreach (var lcid in resMgr.SupportedLCIDs)
             {
                 // Skips LCIDs that repeat in SupportedLCIDs, since Dictionary.Add would throw on a
                 // duplicate key.
-                if (!localDisaply.Keys.Contains(supportedString))
+                if (!localizedDisplays.Keys.Contains(lcid))
                 {
                     // Key -1 stands for the fallback text and is looked up with a null culture
                     // instead of constructing a CultureInfo from -1.
-                    var cultureInfo = supportedString == -1 ? null : new CultureInfo(supportedString);
-                    localDisaply.Add(supportedString,
-                                     resMgr.GetString(rawEnumValue.StringID, cultureInfo));
+                    var cultureInfo = lcid == -1 ? null : new CultureInfo(lcid);
+                    localizedDisplays.Add(lcid,
+                                          resMgr.GetString(rawEnumValue.StringID, cultureInfo));
                 }
             }
 
             // StringID is set here because its setter is private and the constructor does not take
             // it.
-            return new XamlEnum(localDisaply, rawEnumValue.Value) { StringID = rawEnumValue.StringID };
+            return new XamlEnum(localizedDisplays, rawEnumValue.Value) { StringID = rawEnumValue.StringID };
         }
 
         #endregion private static methods
