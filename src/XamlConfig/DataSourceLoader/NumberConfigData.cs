@@ -39,7 +39,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             {
                 // Without Min or Max in the schema the range falls back to the full range of T, so
                 // only the enum list or the type itself limits the value.
-                MinValue = ConfigDataUtility.ConvertTo<T>(ConfigDataUtility.GetMinValue<T>());
+                MinValue = ConfigDataUtility.GetMinValue<T>();
             }
             else
             {
@@ -47,7 +47,7 @@ namespace TELVEVIO.CCW.MSP.XamlConfig.DataSourceLoader
             }
             if (!cfgDataMember.MaxSpecified)
             {
-                MaxValue = ConfigDataUtility.ConvertTo<T>(ConfigDataUtility.GetMaxValue<T>());
+                MaxValue = ConfigDataUtility.GetMaxValue<T>();
             }
             else
             {
